@@ -35,7 +35,7 @@ namespace BlueTooth {
 
         public frmMain()
         {
-            Load += new EventHandler(frmMain_Load);
+            Shown += new EventHandler(frmMain_Load);
             InitializeComponent();
         }
 
