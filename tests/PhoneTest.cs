@@ -42,12 +42,12 @@ namespace Tests
 		// The phone's radio reports this SIM on a network that is always the same.
 		protected static void Phone(string sim)
 		{
-			File.WriteAllText("phone.txt", "SIM=" + sim + "\nIMEI=351\nOpL=Long Net\nOpS=LNet\nOpN=25099\n");
+			File.WriteAllText(Device.Radio.FileName, "SIM=" + sim + "\nIMEI=351\nOpL=Long Net\nOpS=LNet\nOpN=25099\n");
 		}
 
 		protected static string Outbox
 		{
-			get { return File.Exists("outbox.txt") ? File.ReadAllText("outbox.txt") : ""; }
+			get { return File.Exists(Device.Outbox.FileName) ? File.ReadAllText(Device.Outbox.FileName) : ""; }
 		}
 
 		protected static string Stored()

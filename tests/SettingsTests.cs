@@ -81,7 +81,7 @@ namespace Tests
 			Phone("111");
 			Assert.False(new SmartPhone().IsSimValid);
 
-			File.Delete("phone.txt");
+			File.Delete(Device.Radio.FileName);
 			Assert.Equal("Ошибка доступа: 2", Get<Label>(Open(null), "lblSIMStatus").Text);
 		}
 
