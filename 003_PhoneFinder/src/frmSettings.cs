@@ -708,6 +708,7 @@ namespace PhoneFinder
 		{
 			frmAbout fm = new frmAbout();
 			fm.ShowDialog();
+			fm.Dispose();
 		}
 
 		/// <summary>
