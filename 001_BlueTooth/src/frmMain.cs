@@ -35,7 +35,7 @@ namespace BlueTooth {
 
         public frmMain()
         {
-            Shown += new EventHandler(frmMain_Load);
+            Shown += new EventHandler(frmMain_Shown);
             InitializeComponent();
         }
 
@@ -60,7 +60,7 @@ namespace BlueTooth {
         /// Each launch moves the radio one step (off to connectable, connectable to discoverable,
         /// discoverable to off), then the process exits.
         /// </summary>
-        private void frmMain_Load(object sender, EventArgs e)
+        private void frmMain_Shown(object sender, EventArgs e)
         {
             // Each test reads the mode from the radio again.
             if (BluetoothRadio.PrimaryRadio.Mode == RadioMode.PowerOff)
