@@ -49,13 +49,13 @@ namespace PhoneFinder
 
 		private int IndexByTime(int Time)
 		{
-			TimeInterval Intervals;
+			TimeInterval Interval;
 			
 			// The first match wins, so with duplicate times the earlier entry is selected.
 			for(int count=0; count < this.Items.Count; count++)
 			{
-				Intervals = (TimeInterval)this.Items[count];
-				if (Intervals.Time == Time)
+				Interval = (TimeInterval)this.Items[count];
+				if (Interval.Time == Time)
 				{
 					return count;
 				}
