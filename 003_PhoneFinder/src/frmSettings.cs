@@ -524,7 +524,7 @@ namespace PhoneFinder
 		// Событие - При выборе меню тест SMS-сообщений
 		private void miMsgTest_Click(object sender, System.EventArgs e)
 		{
-			// The Pocket Outlook sender is the one used; the OpenNETCF one above takes the same
+			// The Pocket Outlook sender is the one used; the OpenNETCF one below takes the same
 			// steps.
 			SendSMSWM5();
 		}
